@@ -1,0 +1,11 @@
+using System;
+using UnityEngine;
+
+// Within the script we are giving the script itself a name and defining what
+// kind of script it is.  This script is extending off the class "MonoBehavior"
+// it needs to be a MonoBehavior in order to be attached to a game object as a
+// component.  There are other kinds of classes you can use but for our purposes
+// this is the most common.
+[Serializable] 
+public class CursorFollow : MonoBehaviour {
+}
