@@ -8,7 +8,7 @@ using UnityEngine;
 using System.Collections;
 
 [System.Serializable]
-public class Health : MonoBehaviour{
+public class Health : MonoBehaviour, PlayerInterface{
 	public int health = 100;
 	public AudioClip painSound;
 	public AudioClip die;
@@ -61,6 +61,10 @@ public class Health : MonoBehaviour{
 			// The volume scale is 10 divided by the source volume, so a volume of 1 gives 10.
 			audio.PlayOneShot(painSound, 10/audio.volume);
 		}
+	}
+	// Damage from an enemy's arrow or weapon
+	public virtual void  PlayerDamage ( int  damage  ){
+		HealthDamage(damage);
 	}
 	public virtual IEnumerator  HealthGain ( int  gain  ,   int  resetCycle  ){
 		// Example: HealthGain(2, 25) gives ticks at counts 25 to 29, five ticks of +2, so +10 over
