@@ -351,5 +351,8 @@ public class EnemyBehavior : MonoBehaviour
 		// wait to start again.
 		aiAttackWaitBool = false;
 		canTime = true;
+			
+		// stationary is normal movment back towards player
+		stationary = false;
 	}
 }

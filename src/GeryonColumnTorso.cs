@@ -51,7 +51,7 @@ public class GeryonColumnTorso : MonoBehaviour {
 				StartCoroutine (Wait ());
 			}
 		} else
-			thisAnimator.SetBool ("ColumnAttack", false);
+			thisAnimator.SetBool ("SpearAttack", false);
 	}
 
 	public virtual IEnumerator Wait()
