@@ -91,6 +91,7 @@ public class EnemyBehavior : MonoBehaviour
 		charPosY = transform.position.y;
 			
 		// Distance to the player for attacking
+		other = PlayerBehavior.playerTransform;
 		var attackGuy = Vector3.Distance (other.position, transform.position);
 		attackDistance = attackGuy;
 			
@@ -99,13 +100,12 @@ public class EnemyBehavior : MonoBehaviour
 			
 		// Maths
 		playerDistance = PlayerBehavior.charPosZ - charPosZ;
-		other = PlayerBehavior.playerTransform;
 			
 		// Checking the playerDistance to get the enemy to awaken below 30
 		// units and fall asleep again beyond 50 units.
-		if (!(playerDistance >= 30))
+		if (!(playerDistance >= 30) && !(playerDistance <= -30))
 			awake = true;
-		if (!(playerDistance <= 50))
+		if (!(playerDistance <= 50) || !(playerDistance >= -50))
 			awake = false;
 			
 		// enemyMove float will equal 1 if the enemy is awake and the player is

@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using UnityEngine;
 // The turret on the middle of the body of Geryon will shoot projectiles.  The
 // target will be pointed to at all times and the projectiles will be shot in
@@ -45,14 +46,14 @@ public class GeryonArrow : MonoBehaviour {
 				
 			// THis function makes the projectile shoot and it travel down the
 			// level.
-			ShootWait ();
+			StartCoroutine (ShootWait ());
 				
 			canShoot = false;
 		}
 		transform.LookAt (target);
 	}
 	
-	public virtual void ShootWait () {
+	public virtual IEnumerator ShootWait () {
 		// This creates an object
 		Transform clone;
 		
@@ -64,6 +65,9 @@ public class GeryonArrow : MonoBehaviour {
 		
 		// This applies a force - the shootSpeed
 		clone.rigidbody.AddForce (clone.transform.forward * shootSpeed);
+		
+		// time delay between shots
+		yield return new WaitForSeconds (1);
 		
 		// Allow shooting again
 		canShoot = true;

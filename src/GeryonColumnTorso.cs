@@ -57,8 +57,8 @@ public class GeryonColumnTorso : MonoBehaviour {
 	public virtual IEnumerator Wait()
 	{
 		var thisAnimator = (Animator)GetComponent (typeof(Animator));
-		// Column is attacking the player
-		columnAttack = true;
+		// Column is attacking the player, so no new attack starts until the pause ends
+		columnAttack = false;
 		// Columns are waiting attackWait seconds
 		yield return new WaitForSeconds (attackWait);
 			

@@ -35,11 +35,12 @@ public class Health : MonoBehaviour, PlayerInterface{
 		bool death = true;
 		if(health <= 0){
 			deadReplacement = Object.Instantiate(deadReplacement, transform.position, Quaternion.identity) as Transform;
-			audio.PlayOneShot(die);
+			// From an object of its own, so that the sound outlives this one
+			AudioSource.PlayClipAtPoint(die, transform.position);
 			Destroy(gameObject);
-			if(health > 100)
-				health = 100;
 		}
+		if(health > 100)
+			health = 100;
 		// Healing needs heal to be true and healCycleCount below 30. Clearing heal stops a second
 		// HealTime from starting before this one ends.
 		if(health < 100){
@@ -47,12 +48,12 @@ public class Health : MonoBehaviour, PlayerInterface{
 				if(healCycleCount < 30){
 					StartCoroutine(HealTime());
 					heal = false;
-					if(health >= 100){ // Player regenerated!
-						healCycleCount = 30;
-						heal = false;
-					}
 				}
 			}
+		}
+		if(health >= 100){ // Player regenerated!
+			healCycleCount = 30;
+			heal = false;
 		}
 	}
 	public virtual void  HealthDamage ( int  damage  ){

@@ -56,9 +56,9 @@ public class Vindiluth : MonoBehaviour
 		//enemy activates when relative distance with player Z pos is close enough
 		charPosZ = transform.position.z;
 		playerDistance = PlayerBehavior.charPosZ - charPosZ;
-		if(playerDistance < 30)
+		if(playerDistance < 30 && playerDistance > -30)
 			awake = true;
-		if(playerDistance > 50)
+		if(playerDistance > 50 || playerDistance < -50)
 			awake = false;
 			
 		

@@ -40,11 +40,19 @@ public class EnemyTests : SceneTest{
 	}
 	
 	[Fact]
-	public void EnemyWakesUnder30UnitsAndSleepsPast50 (){
+	public void EnemyWakesUnder30UnitsAndSleepsPast50OnEitherSide (){
 		Health player = Player(0);
 		EnemyBehavior soldier = Soldier(player, -40);
+		// One ahead of the player, whose reference the inspector left unset
+		EnemyBehavior ahead = Soldier(player, 40);
+		ahead.other = null;
+		NewAttack weapon;
+		Vindiluth boss = Enemy(60, out weapon).AddComponent<Vindiluth>();
+		boss.other = player.transform;
 		Run(0.5f);
 		Assert.False(soldier.awake);
+		Assert.False(ahead.awake);
+		Assert.False(boss.awake);
 		Assert.Equal(-40, soldier.transform.position.z);
 		player.transform.position = new Vector3(0, 0, -15);
 		Run(0.1f);
@@ -52,6 +60,7 @@ public class EnemyTests : SceneTest{
 		player.transform.position = new Vector3(0, 0, 20);
 		Run(0.1f);
 		Assert.False(soldier.awake);
+		Assert.True(ahead.awake);
 	}
 	
 	[Fact]

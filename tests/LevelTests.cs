@@ -57,6 +57,8 @@ public class LevelTests : SceneTest{
 		Assert.Equal(30, shot.velocity.z, 3);
 		Assert.Equal(aim.projectileSound, (turret.GetComponent(typeof(AudioSource)) as AudioSource).played.Single().clip);
 		Assert.Equal(1, turret.transform.forward.x, 3);
+		Run(1.1f);
+		Assert.Equal(2, EngineHost.scene.Count(o => o.name == "Bolt(Clone)"));
 	}
 	
 	[Fact]
@@ -72,7 +74,12 @@ public class LevelTests : SceneTest{
 		EngineHost.Step(0.02f);
 		Assert.True(animator.GetBool("SpearAttack"));
 		Assert.True(GeryonColumnTorso.damageActive);
-		Run(1.7f);
+		// A slow frame, then damage is over damageTime after the attack began, though it goes on
+		EngineHost.Step(0.58f);
+		EngineHost.Step(0.02f);
+		Assert.True(animator.GetBool("SpearAttack"));
+		Assert.False(GeryonColumnTorso.damageActive);
+		Run(1.1f);
 		Assert.False(animator.GetBool("SpearAttack"));
 		Assert.False(GeryonColumnTorso.damageActive);
 		Run(0.5f);

@@ -132,6 +132,7 @@ public class PlayerTests : SceneTest{
 		EngineHost.Step(0.02f);
 		Assert.False(health.gameObject);
 		Assert.Equal(4, EngineHost.scene.Single(o => o.name == "Corpse(Clone)").transform.position.z);
-		Assert.Equal(health.die, health.audio.played.Last().clip);
+		AudioSource cry = EngineHost.scene.Single(o => o.name == "One shot audio").GetComponent(typeof(AudioSource)) as AudioSource;
+		Assert.Equal(health.die, cry.played.Single().clip);
 	}
 }

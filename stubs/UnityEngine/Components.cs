@@ -84,6 +84,15 @@ namespace UnityEngine
 			played.Add ((clip, volumeScale));
 		}
 
+		// Plays the clip from a new object at the position, so that it outlives its caller; the
+		// stand-in has no clip lengths, so the object stays
+		public static void PlayClipAtPoint (AudioClip clip, Vector3 position)
+		{
+			GameObject o = new GameObject ("One shot audio");
+			o.transform.position = position;
+			o.AddComponent<AudioSource> ().PlayOneShot (clip);
+		}
+
 		internal override Object Copy ()
 		{
 			AudioSource a = (AudioSource)base.Copy ();
