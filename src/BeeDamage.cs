@@ -32,8 +32,7 @@ public class BeeDamage : MonoBehaviour {
 	public virtual void Update () 
 	{
 		// Damage the target while it is within range and the damage timer allows it
-		var bob = true;
-		if ( withinRange == bob && canDamage == bob )
+		if ( withinRange && canDamage )
 		{
 			Health fr = (Health)target.GetComponent (typeof(Health));
 			fr.HealthDamage ((int)damage); 

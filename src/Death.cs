@@ -23,8 +23,6 @@ public class Death : MonoBehaviour {
 	
 	// This function gets called every frame
 	public virtual void Update () {
-		var yeahYea = true;
-	
 		// Set a reference to the animator
 		var animatorComponent = (Animator)GetComponent (typeof(Animator));
 		
@@ -32,7 +30,7 @@ public class Death : MonoBehaviour {
 		animatorComponent.SetBool ("Death", true);
 		
 		// If the bool for death is still true
-		if (die == yeahYea) {
+		if (die) {
 			// Call the function to play the death cry
 			DeathCry ();
 			

@@ -30,8 +30,6 @@ public class EnemyArrow : MonoBehaviour {
 	
 	// What do I do when I hit something?
 	public virtual void OnCollisionEnter (Collision col) {
-		var detonate = true;
-		
 		// Reference to script to call damage function
 		var healthScript = default(PlayerInterface);
 		
@@ -46,7 +44,7 @@ public class EnemyArrow : MonoBehaviour {
 		// If the spear enters the player and this is its first time
 		// striking the player.  Then the spear sticks to the player and the
 		// player receives damage.
-		if (col.gameObject.tag == "Player" && damaging == detonate) {
+		if (col.gameObject.tag == "Player" && damaging) {
 			// Set damaging property to false in order to prevent repeated
 			// damage of the spear hitting.
 			damaging = false;

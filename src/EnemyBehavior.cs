@@ -80,8 +80,6 @@ public class EnemyBehavior : MonoBehaviour
 	// This gets called every frame
 	public virtual void Update ()
 	{
-		var yeahYea = true;
-			
 		// Animation is active while update because of the attack timing.
 		var animatorComponent = (Animator)GetComponent (typeof(Animator)); 
 			
@@ -114,10 +112,10 @@ public class EnemyBehavior : MonoBehaviour
 		
 		// 'Set the directions.  If the character is determined to be a footman
 		// then he will adjust his position to within 6 units from the player
-		if (footSoldier == yeahYea) {
-			if (awake == yeahYea && !(playerDistance <= 6))
+		if (footSoldier) {
+			if (awake && !(playerDistance <= 6))
 				enemyMove = 1;
-			if (awake == yeahYea && !(playerDistance >= -6))
+			if (awake && !(playerDistance >= -6))
 				enemyMove = -1;
 			if (!(playerDistance >= 6) && !(playerDistance <= -6))
 				enemyMove = 0;
@@ -133,7 +131,7 @@ public class EnemyBehavior : MonoBehaviour
 		if (controller.isGrounded && !stationary) {
 			
 			// Play the walking sound and restart its timing
-			if(walkSoundPlay == yeahYea) 
+			if(walkSoundPlay) 
 			{
 				walkSoundPlay = true;
 				StartCoroutine(WalkingSounds ());
@@ -142,7 +140,7 @@ public class EnemyBehavior : MonoBehaviour
 			
 			// Make sure you walk and play animation if you are moving forward +
 			// backwards
-			if (footSoldier == yeahYea) {
+			if (footSoldier) {
 				if (enemyMove > 0.01f || !(enemyMove >= -0.01f)) {
 					walk = true;
 					animatorComponent.SetBool ("Locomotion", true);
@@ -152,7 +150,7 @@ public class EnemyBehavior : MonoBehaviour
 					animatorComponent.SetBool ("Locomotion", false);
 				}
 					
-				if (walk == yeahYea)
+				if (walk)
 					StartCoroutine(WalkingSounds ());
 			}
 			
@@ -162,14 +160,14 @@ public class EnemyBehavior : MonoBehaviour
 				// attacking he will not be shifting.  The attack waits for
 				// aiAttackWaitTime to prevent the enemy from attacking the
 				// player too quickly.
-			if (footSoldier == yeahYea && !(attackDistance <= 4) && !(attackDistance >= 6)) {
+			if (footSoldier && !(attackDistance <= 4) && !(attackDistance >= 6)) {
 					
 				// stationary = true stops the enemy from shifting while he is
 				// in his attack.
 				stationary = true;
 					
 				// Determining whether the ai is attacking or not.
-				if (canTime == yeahYea) {
+				if (canTime) {
 						
 					canTime = false;
 						
@@ -181,8 +179,8 @@ public class EnemyBehavior : MonoBehaviour
 				// Basically enter the true statement when the ai is ready to
 				// attack after having waited.	Then after having attacked
 				// wait to go back to doing the attacking stuff again.
-				if (aiAttackWaitBool == yeahYea) {
-					if (attacking == yeahYea) {
+				if (aiAttackWaitBool) {
+					if (attacking) {
 						var attackID = (NewAttack)attackScript.GetComponent (typeof(NewAttack));
 						attackID.CanAttack (attacking);
 						attacking = false;
@@ -193,7 +191,7 @@ public class EnemyBehavior : MonoBehaviour
 					animatorComponent.SetBool ("Attack", false);
 			}
 				
-			if (rangedSoldier == yeahYea) {
+			if (rangedSoldier) {
 				if (!(attackDistance <= 4) && !(attackDistance >= 30)) {
 						
 					// stationary = true stops the enemy from shifting while he
@@ -209,7 +207,7 @@ public class EnemyBehavior : MonoBehaviour
 				}
 					
 				// Resetting the range attack
-				if (rangeAttacking == yeahYea)
+				if (rangeAttacking)
 					animatorComponent.SetBool ("RangedAttack", true);
 				else
 					animatorComponent.SetBool ("RangedAttack", false);
@@ -219,7 +217,7 @@ public class EnemyBehavior : MonoBehaviour
 			}
 				
 			// Enemy blocks the melee attack of the player from damaging himself
-			if (blocked == yeahYea)
+			if (blocked)
 				animatorComponent.SetBool ("Blocked", true);
 			if (!blocked)
 				animatorComponent.SetBool ("Blocked", false);
@@ -254,10 +252,8 @@ public class EnemyBehavior : MonoBehaviour
 	// Actual sounds
 	public virtual IEnumerator WalkingSounds ()
 	{
-		var walking = true;
-			
 		// plays the footstep sound while the enemy is walking.
-		if (walkSoundPlay == walking && walk == walking && canJump == walking)
+		if (walkSoundPlay && walk && canJump)
 			// Handles the volume setting for each of the walking sounds.
 			audio.PlayOneShot (footsteps, 10 / audio.volume);
 		// this is a wait timer on the walking
@@ -274,17 +270,15 @@ public class EnemyBehavior : MonoBehaviour
 	// Walk sound timer
 	public virtual IEnumerator WalkSoundTiming ()
 	{
-		var walking = true;
-		
 		// if the enemy is sprinting or walking the 'stepTiming' will adjust the
 		// time between steps
-		if (run == walking)
+		if (run)
 			stepTiming = 0.4f;
 		else
 			stepTiming = 0.6f;
 			
 		// when the walking sounds are true you wait stepTiming
-		if (canJump == walking) {
+		if (canJump) {
 			// Reset the sound
 			walkSoundPlay = false;
 				

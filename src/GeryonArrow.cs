@@ -39,10 +39,8 @@ public class GeryonArrow : MonoBehaviour {
 	// Update is called once per frame
 	// This funciton gets called every frame
 	public virtual void Update () {
-		var yeaYeah = true;
-		
 		// Shoot the projectile
-		if (canShoot == yeaYeah) {
+		if (canShoot) {
 				
 			// THis function makes the projectile shoot and it travel down the
 			// level.

@@ -31,8 +31,6 @@ public class GeryonColumnTorso : MonoBehaviour {
 	
 	// Update is called once per frame
 	public virtual void Update () {
-		var awake = true;
-		
 		// the factor that allows his attacks to occur and the factor that
 		// resets his attacks occuring.
 		var bdist = Vector3.Distance (other.position, transform.position);
@@ -44,8 +42,8 @@ public class GeryonColumnTorso : MonoBehaviour {
 		var thisAnimator = (Animator)GetComponent (typeof(Animator));
 		
 		// Columns attack when the columnBattlePhase = true
-		if (columnBattlePhase == awake) {
-			if (columnAttack == awake) {
+		if (columnBattlePhase) {
+			if (columnAttack) {
 				thisAnimator.SetBool ("SpearAttack", true);
 				StartCoroutine (DamageWait ());
 				StartCoroutine (Wait ());

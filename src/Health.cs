@@ -32,7 +32,6 @@ public class Health : MonoBehaviour, PlayerInterface{
 	}
 	
 	public virtual void  Update (){
-		bool death = true;
 		if(health <= 0){
 			deadReplacement = Object.Instantiate(deadReplacement, transform.position, Quaternion.identity) as Transform;
 			// From an object of its own, so that the sound outlives this one
@@ -44,7 +43,7 @@ public class Health : MonoBehaviour, PlayerInterface{
 		// Healing needs heal to be true and healCycleCount below 30. Clearing heal stops a second
 		// HealTime from starting before this one ends.
 		if(health < 100){
-			if(heal == death){
+			if(heal){
 				if(healCycleCount < 30){
 					StartCoroutine(HealTime());
 					heal = false;
@@ -77,8 +76,7 @@ public class Health : MonoBehaviour, PlayerInterface{
 	}
 	
 	public virtual void  OnGUI (){
-		bool show = true;
-		if(essential == show){
+		if(essential){
 			GUI.DrawTexture(new Rect ( 43, Screen.height - 65, 314, 36), healthBorder);
 			float healthProgress;
 			// The bar width is three pixels per hit point. At 100 the group is 300 wide and shows

@@ -15,8 +15,7 @@ public class KillEveryone : MonoBehaviour{
 	}
 	
 	public virtual void  OnTriggerStay ( Collider col  ){
-		bool kill = true;
-		if(col.gameObject.tag == "Clone" && canKill == kill){
+		if(col.gameObject.tag == "Clone" && canKill){
 			Destroy(col.gameObject);
 		}
 	}

@@ -16,8 +16,7 @@ public class LegsRotate : MonoBehaviour{
 	}
 	
 	public virtual void  Update (){
-		bool rot = true;
-		if(rotate == rot){
+		if(rotate){
 			StartCoroutine(SpinWait());
 		}
 	}
