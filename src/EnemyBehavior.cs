@@ -90,8 +90,7 @@ public class EnemyBehavior : MonoBehaviour
 			
 		// Distance to the player for attacking
 		other = PlayerBehavior.playerTransform;
-		var attackGuy = Vector3.Distance (other.position, transform.position);
-		attackDistance = attackGuy;
+		attackDistance = Vector3.Distance (other.position, transform.position);
 			
 		// Getting the z position of the enemyBehavior object
 		charPosZ = transform.position.z;
@@ -101,9 +100,9 @@ public class EnemyBehavior : MonoBehaviour
 			
 		// Checking the playerDistance to get the enemy to awaken below 30
 		// units and fall asleep again beyond 50 units.
-		if (!(playerDistance >= 30) && !(playerDistance <= -30))
+		if (playerDistance < 30 && playerDistance > -30)
 			awake = true;
-		if (!(playerDistance <= 50) || !(playerDistance >= -50))
+		if (playerDistance > 50 || playerDistance < -50)
 			awake = false;
 			
 		// enemyMove float will equal 1 if the enemy is awake and the player is
@@ -113,17 +112,17 @@ public class EnemyBehavior : MonoBehaviour
 		// 'Set the directions.  If the character is determined to be a footman
 		// then he will adjust his position to within 6 units from the player
 		if (footSoldier) {
-			if (awake && !(playerDistance <= 6))
+			if (awake && playerDistance > 6)
 				enemyMove = 1;
-			if (awake && !(playerDistance >= -6))
+			if (awake && playerDistance < -6)
 				enemyMove = -1;
-			if (!(playerDistance >= 6) && !(playerDistance <= -6))
+			if (playerDistance < 6 && playerDistance > -6)
 				enemyMove = 0;
 		}
 
 		// This resets the motion on the x axis so that he does not turn into
 		// the level and fly away.
-		if (transform.position.x > 0.01f || !(transform.position.x >= -0.01f)) {
+		if (transform.position.x > 0.01f || transform.position.x < -0.01f) {
 			transform.position = new Vector3(0, transform.position.y, transform.position.z);
 		}
 	
@@ -141,7 +140,7 @@ public class EnemyBehavior : MonoBehaviour
 			// Make sure you walk and play animation if you are moving forward +
 			// backwards
 			if (footSoldier) {
-				if (enemyMove > 0.01f || !(enemyMove >= -0.01f)) {
+				if (enemyMove > 0.01f || enemyMove < -0.01f) {
 					walk = true;
 					animatorComponent.SetBool ("Locomotion", true);
 				} else {
@@ -160,7 +159,7 @@ public class EnemyBehavior : MonoBehaviour
 				// attacking he will not be shifting.  The attack waits for
 				// aiAttackWaitTime to prevent the enemy from attacking the
 				// player too quickly.
-			if (footSoldier && !(attackDistance <= 4) && !(attackDistance >= 6)) {
+			if (footSoldier && attackDistance > 4 && attackDistance < 6) {
 					
 				// stationary = true stops the enemy from shifting while he is
 				// in his attack.
@@ -192,7 +191,7 @@ public class EnemyBehavior : MonoBehaviour
 			}
 				
 			if (rangedSoldier) {
-				if (!(attackDistance <= 4) && !(attackDistance >= 30)) {
+				if (attackDistance > 4 && attackDistance < 30) {
 						
 					// stationary = true stops the enemy from shifting while he
 					// is in his attack.
@@ -233,7 +232,7 @@ public class EnemyBehavior : MonoBehaviour
 				
 			// Rotate the character to face the direction of movement when it
 			// is not close to 0
-			if (!(moveDirection.sqrMagnitude <= 0.01f) && !stationary)
+			if (moveDirection.sqrMagnitude > 0.01f && !stationary)
 				transform.rotation = Quaternion.Slerp (transform.rotation, Quaternion.LookRotation (moveDirection), 1);
 		} else
 			// You dont have to keep setting bools

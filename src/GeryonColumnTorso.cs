@@ -33,8 +33,7 @@ public class GeryonColumnTorso : MonoBehaviour {
 	public virtual void Update () {
 		// the factor that allows his attacks to occur and the factor that
 		// resets his attacks occuring.
-		var bdist = Vector3.Distance (other.position, transform.position);
-		if (!(bdist >= attackDistance))
+		if (Vector3.Distance (other.position, transform.position) < attackDistance)
 			columnBattlePhase = true;
 		else
 			columnBattlePhase = false;

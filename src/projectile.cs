@@ -24,9 +24,7 @@ public class projectile : MonoBehaviour
 	
 	void OnCollisionEnter(Collision col) 
 	{
-		Transform dwarf = col.gameObject.transform;
-		
-		transform.parent = dwarf;
+		transform.parent = col.gameObject.transform;
 		Destroy(rigidbody);
 		Destroy(this);
 	}
