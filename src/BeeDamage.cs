@@ -34,8 +34,8 @@ public class BeeDamage : MonoBehaviour {
 		// Damage the target while it is within range and the damage timer allows it
 		if ( withinRange && canDamage )
 		{
-			Health fr = (Health)target.GetComponent (typeof(Health));
-			fr.HealthDamage ((int)damage); 
+			Health targetHealth = (Health)target.GetComponent (typeof(Health));
+			targetHealth.HealthDamage ((int)damage); 
 			StartCoroutine(DoDamage());
 			canDamage = false;
 		}
