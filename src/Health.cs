@@ -95,5 +95,4 @@ public class Health : MonoBehaviour, PlayerInterface{
 		health = (int)(health + healGain);
 		heal = true;
 	}
-	public virtual void  Main (){}
 }

@@ -19,5 +19,4 @@ public class KillEveryone : MonoBehaviour{
 			Destroy(col.gameObject);
 		}
 	}
-	public virtual void  Main (){}
 }

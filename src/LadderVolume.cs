@@ -36,5 +36,4 @@ public class LadderVolume : MonoBehaviour{
 			grab.LadderPermission(goClimb);
 		}
 	}
-	public virtual void  Main (){}
 }

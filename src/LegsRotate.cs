@@ -30,5 +30,4 @@ public class LegsRotate : MonoBehaviour{
 		thisAnimator.SetBool("Rotate", false);
 		rotate = true;
 	}
-	public virtual void  Main (){}
 }

@@ -16,5 +16,4 @@ public class MainMenu : MonoBehaviour{
 			Application.LoadLevel(1);
 		}
 	}
-	public virtual void  Main (){}
 }

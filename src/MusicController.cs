@@ -22,5 +22,4 @@ public class MusicController : MonoBehaviour{
 		audio.PlayOneShot(bgMusic, 10/audio.volume);
 		audio.PlayOneShot(ambience, 10/audio.volume);
 	}
-	public virtual void  Main (){}
 }
