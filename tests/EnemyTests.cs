@@ -1,5 +1,5 @@
 /*
- * The jobs of the enemies: the foot soldier, the ranged soldier, blocking, the boss and the enemy
+ * What the enemies do: the foot soldier, the ranged soldier, blocking, the boss and the enemy
  * arrow.
  */
 using System.Linq;

@@ -1,5 +1,5 @@
 /*
- * The jobs of the level's hazards, props and music.
+ * What the level's hazards, props and music do.
  */
 using System.Linq;
 using UnityEngine;

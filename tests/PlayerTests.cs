@@ -1,5 +1,5 @@
 /*
- * The jobs of the menu, the start, the player, the camera and the player's health.
+ * What the menu, the start, the player, the camera and the player's health do.
  */
 using System;
 using System.IO;

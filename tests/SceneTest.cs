@@ -1,5 +1,5 @@
 /*
- * What the job tests share: a clean scene for each test, objects built as a scene would hold them
+ * What the tests share: a clean scene for each test, objects built as a scene would hold them
  * with their public fields set as the inspector would, and frames stepped on the stand-in engine.
  */
 using System;
