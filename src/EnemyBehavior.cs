@@ -180,8 +180,8 @@ public class EnemyBehavior : MonoBehaviour
 				// wait to go back to doing the attacking stuff again.
 				if (aiAttackWaitBool) {
 					if (attacking) {
-						var attackID = (NewAttack)attackScript.GetComponent (typeof(NewAttack));
-						attackID.CanAttack (attacking);
+						var attack = (NewAttack)attackScript.GetComponent (typeof(NewAttack));
+						attack.CanAttack (attacking);
 						attacking = false;
 					}
 					// Enemy plays attack ability in this situation
@@ -201,8 +201,8 @@ public class EnemyBehavior : MonoBehaviour
 					// when he can attack.
 					StartCoroutine (AttackTiming ());
 					StartCoroutine (RangeAttackTiming ());
-					var attackID = (NewAttack)attackScript.GetComponent (typeof(NewAttack));
-					attackID.ShootProjectile (attacking);
+					var attack = (NewAttack)attackScript.GetComponent (typeof(NewAttack));
+					attack.ShootProjectile (attacking);
 				}
 					
 				// Resetting the range attack
