@@ -31,10 +31,10 @@ public class EnemyArrow : MonoBehaviour {
 	// What do I do when I hit something?
 	public virtual void OnCollisionEnter (Collision col) {
 		// Reference to script to call damage function
-		var healthScript = default(PlayerInterface);
+		PlayerInterface healthScript;
 		
 		// Getting position of the object that is being hit
-		var enemyPos = default(Transform);
+		Transform enemyPos;
 		
 		// Spear does not damage if it hits a spear
 		if (col.gameObject.tag == "Spear") {

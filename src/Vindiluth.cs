@@ -50,8 +50,7 @@ public class Vindiluth : MonoBehaviour
 		charPosY = transform.position.y;
 		
 		//formula to attack
-		float enemyDistance = Vector3.Distance(other.position, transform.position);
-		attackDistance = enemyDistance;
+		attackDistance = Vector3.Distance(other.position, transform.position);
 		
 		//enemy activates when relative distance with player Z pos is close enough
 		charPosZ = transform.position.z;
@@ -74,9 +73,8 @@ public class Vindiluth : MonoBehaviour
 			
 		//prevents enemy sideways displacement
 		if(transform.position.x > 0.01 || transform.position.x < -0.01){
-			int newPos = 0;
 			Vector3 pos = transform.position;
-			pos.x = newPos;
+			pos.x = 0;
 			transform.position = pos;
 		}
 		//moves enemy when on the ground
